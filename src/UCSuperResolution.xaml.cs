@@ -149,8 +149,7 @@ namespace UISuperResolution
         /// <param name="errorStatus">超解像的状态</param>
         private void SetSRTipsStatus(SRStatus errorStatus)
         {
-            // Only Ok changes which tip is visible; every other status just sets StartFailed and
-            // leaves the tips as they are.
+            // Each known status shows its own tip; every status but Ok sets StartFailed.
             switch (errorStatus)
             {
                 case SRStatus.Ok:
@@ -158,15 +157,19 @@ namespace UISuperResolution
                     _srmodel.StartFailed = false;
                     break;
                 case SRStatus.Power:
+                    SetSRTipsVisibility(tipsErrorPower);
                     _srmodel.StartFailed = true;
                     break;
                 case SRStatus.CPUThermal:
+                    SetSRTipsVisibility(tipsErrorCPU);
                     _srmodel.StartFailed = true;
                     break;
                 case SRStatus.VideoSoft:
+                    SetSRTipsVisibility(tipsErrorVideo);
                     _srmodel.StartFailed = true;
                     break;
                 case SRStatus.ITSMode:
+                    SetSRTipsVisibility(tipsErrorITS);
                     _srmodel.StartFailed = true;
                     break;
                 default:
