@@ -135,10 +135,10 @@ namespace UISuperResolution
         {
             // WPF toggles IsChecked before raising Click, and the TwoWay binding has already
             // pushed that value into Status, so Status here is the state the user just chose.
-            var cmd2001 = _srmodel.Status ? CmdType.Sropen_Scenario_Auto : CmdType.SrClose;
-            LPCMsgHelper.Instance.SendMsgToModule(cmd2001.ToString().ToLower(), PluginAPI.Proto.PCMMessageModule.MODULE_SUPERRESOLUTION);
+            var cmd = _srmodel.Status ? CmdType.Sropen_Scenario_Auto : CmdType.SrClose;
+            LPCMsgHelper.Instance.SendMsgToModule(cmd.ToString().ToLower(), PluginAPI.Proto.PCMMessageModule.MODULE_SUPERRESOLUTION);
 
-            LogHelper.WriteLog(String.Format("SR Send Cmd {0}", cmd2001.ToString().ToLower()));
+            LogHelper.WriteLog(String.Format("SR Send Cmd {0}", cmd.ToString().ToLower()));
 
             BDataMethod.clickEvent("SR1001", "1", _srmodel.Status ? "1" : "0");
         }
