@@ -71,7 +71,7 @@ namespace UISuperResolution
         /// </summary>
         private void InitSetting(int status)
         {
-            _srmodel.Status = (status >= 1) ? true : false;
+            _srmodel.Status = status >= 1;
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace UISuperResolution
                 case CmdType.Get_SR_Mode:
                     // Any SR_Mode of 1 or more counts as on, and StartFailed is always the
                     // opposite of Status.
-                    _srmodel.Status = ((int)args.SR_Mode >= 1) ? true : false;
+                    _srmodel.Status = (int)args.SR_Mode >= 1;
                     _srmodel.StartFailed = !_srmodel.Status;
                     break;
                 case CmdType.Sropen_Scenario_Auto:
